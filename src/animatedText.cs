@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class animatedText : MonoBehaviour {
+	
+	public animatedText(){
+	}
+	
+	 void Update (){
+		
+	}
+}

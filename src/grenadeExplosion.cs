@@ -1,0 +1,75 @@
+using UnityEngine;
+
+[System.Serializable]
+public class grenadeExplosion : MonoBehaviour
+{
+	public float creationTime;
+	public Transform explosionPrefab;
+	public int lifeTime;
+
+	public grenadeExplosion()
+	{
+		creationTime = Time.time;
+		lifeTime = 3;
+	}
+
+	public virtual void Awake()
+	{
+		// Resets the timer at Awake, because the constructor can run well before the object is
+		// spawned.
+		creationTime = Time.time;
+	}
+
+	public virtual void Update()
+	{
+		// Explodes after lifeTime whole seconds.
+		if(Time.time > creationTime + lifeTime)
+			{
+				// Destroy is deferred to the end of the frame, so the transform is still usable on
+				// the next lines.
+				Destroy(((Component)this).gameObject);
+				Instantiate(explosionPrefab, ((Component)this).transform.position, Quaternion.identity);
+				// Enemies within 10 units each take a flat 100 damage, whatever their distance.
+				AreaDamageEnemies(((Component)this).transform.position, 10, 100);
+			}
+	}
+
+	public virtual void grenadeDamage()
+	{
+		Vector3 explosionPosition = ((Component)this).transform.position;
+		Collider[] colliders = Physics.OverlapSphere(explosionPosition, 30);
+		int index = 0, count = colliders.Length;
+		for (; index < count; index++)
+			{
+				Collider hit = colliders[index];
+				// Only colliders that have a rigidbody are pushed.
+				if(hit && ((Component)hit).rigidbody)
+					((Component)hit).rigidbody.AddExplosionForce(1000, explosionPosition, 30, 3.0f);
+			}
+	}
+
+	public virtual void AreaDamageEnemies(Vector3 location, float radius, float damage)
+	{
+		Collider[] hitColliders = Physics.OverlapSphere(location, radius);
+		int index = 0, count = hitColliders.Length;
+		for (; index < count; index++)
+			{
+				Collider hit = hitColliders[index];
+				// One collider may carry both enemy types, and each is damaged separately.
+				Enemylogic enemy = (Enemylogic)((Component)hit).GetComponent(typeof(Enemylogic));
+				ZombieAi enemy3 = (ZombieAi)((Component)hit).GetComponent(typeof(ZombieAi));
+				if(enemy != null)
+					{
+						float distanceToEnemy = (location - ((Component)enemy).transform.position).magnitude;
+						float hitPercentage = 1 - distanceToEnemy / radius;
+						StartCoroutine(enemy.ApplyDammage(100));
+					}
+				if(enemy3 != null)
+					{
+						float distanceToEnemy = (location - ((Component)enemy3).transform.position).magnitude;
+						float hitPercentage = 1 - distanceToEnemy / radius;
+						enemy3.ApplyDammage(100);
+					}
+			}
+	}
+}
