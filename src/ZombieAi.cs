@@ -27,7 +27,7 @@ public class ZombieAi : MonoBehaviour {
 	/// Hits are ignored once fallBack plays, so a falling zombie loses no more health and is not
 	/// pulled back into hit1.
 	/// </summary>
-	void ApplyDammage (int damage){
+	public void ApplyDammage (int damage){
 		// if I am not falling and not playing hit animation, play one
 		if(!animation.IsPlaying("fallBack")){
 			if(!animation.IsPlaying("hit1"))
