@@ -7,7 +7,7 @@ using UnityEngine;
 public static class Levels
 {
 	public static void Main (string[] args){
-		Host.Run(args, Menu);
+		Host.Run(args, Menu, Game);
 	}
 
 	static GameObject Make (string name, Vector3 position, params System.Type[] components){
@@ -16,6 +16,18 @@ public static class Levels
 		foreach(System.Type component in components)
 			made.AddComponent(component);
 		return made;
+	}
+
+	static GameObject Prefab (string name, params System.Type[] components){
+		return Host.Prefab(Make(name, Vector3.zero, components));
+	}
+
+	static BoxCollider Box (GameObject owner, Vector3 center, Vector3 size, bool isTrigger){
+		BoxCollider box = (BoxCollider)owner.AddComponent(typeof(BoxCollider));
+		box.center = center;
+		box.size = size;
+		box.isTrigger = isTrigger;
+		return box;
 	}
 
 	static void Music (){
@@ -27,5 +39,82 @@ public static class Levels
 		Make("ads", Vector3.zero, typeof(GoogleMobileAdsDemoScript), typeof(AdmobInterstitial), typeof(CallLeadbolt), typeof(LeadboltAd), typeof(ChartBoost), typeof(HeyZap));
 		Make("menu", Vector3.zero, typeof(MainMenuScript)).GetComponent<MainMenuScript>().Mainskin = new GUISkin();
 		Music();
+	}
+
+	static GameObject Weapon (System.Type script, Transform holder, bool active){
+		GameObject weapon = Make(script.Name, holder.position, typeof(Animator), script);
+		weapon.transform.parent = holder;
+		weapon.SetActiveRecursively(active);
+		return weapon;
+	}
+
+	static GameObject Zombie (string name, System.Type logic){
+		GameObject zombie = Prefab(name, typeof(Animation), typeof(Animator), logic);
+		zombie.tag = "Enemy";
+		Box(zombie, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
+		return zombie;
+	}
+
+	static void Fence (string name, string tag, System.Type script, string gameOver, Vector3 position, Vector3 size){
+		GameObject fence = Make(name, position, typeof(Animator), script);
+		fence.tag = tag;
+		Box(fence, Vector3.zero, size, true);
+		fence.GetComponent<Animator>().AddEvent("BREAK", gameOver, 0.5f);
+	}
+
+	/// <summary>Level 1, the game: the player at the origin looking along +z, the zombies' three lanes
+	/// and their fences about 10 units away.</summary>
+	static void Game (){
+		GameObject player = Make("Player", Vector3.zero);
+		player.tag = "Player";
+		Box(player, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
+		GameObject eyes = Make("Main Camera", new Vector3(0, 1.6f, 0), typeof(Camera), typeof(RaycastShooting1));
+		eyes.tag = "MainCamera";
+		eyes.transform.parent = player.transform;
+		RaycastShooting1 shooting = eyes.GetComponent<RaycastShooting1>();
+		shooting.ZombieEffect = Prefab("bloodEffect").transform;
+		shooting.gunShot = Prefab("ak47Sound", typeof(AudioSource));
+		shooting.BerettaFire = Prefab("berettaSound", typeof(AudioSource));
+		shooting.M4a1Fire = Prefab("m4a1Sound", typeof(AudioSource));
+		shooting.ShotgunFire = Prefab("shotgunSound", typeof(AudioSource));
+		shooting.GrenadeExplosion = Prefab("grenadeSound", typeof(AudioSource));
+
+		GameObject thrown = Prefab("throwableGrenade", typeof(Rigidbody), typeof(grenadeExplosion));
+		thrown.GetComponent<grenadeExplosion>().explosionPrefab = Prefab("explosion", typeof(destroyThisTimed)).transform;
+		GameObject frag = Weapon(typeof(grenade), eyes.transform, false);
+		frag.GetComponent<grenade>().throwableGrenade = thrown.transform;
+		frag.GetComponent<Animator>().AddEvent("THROW", "grenadeThrown", 0.5f);
+		changeWeapons weapons = Make("HUD", Vector3.zero, typeof(hud), typeof(changeWeapons)).GetComponent<changeWeapons>();
+		weapons.GetComponent<hud>().mainSkin = new GUISkin();
+		weapons.weapon01 = Weapon(typeof(Beretta), eyes.transform, true);
+		weapons.weapon02 = Weapon(typeof(Ak47), eyes.transform, false);
+		weapons.weapon03 = Weapon(typeof(m4a1), eyes.transform, false);
+		weapons.weapon04 = Weapon(typeof(shotgun), eyes.transform, false);
+		weapons.weapon05 = frag;
+		Make("Arms", Vector3.zero, typeof(Animator), typeof(Arms));
+
+		GameObject attack = Prefab("zombieAttackSound", typeof(AudioSource));
+		GameObject death = Prefab("zombieDeathSound", typeof(AudioSource));
+		GameObject walker = Zombie("zombie", typeof(ZombieAi));
+		walker.GetComponent<ZombieAi>().zombieAttakSound = attack;
+		walker.GetComponent<ZombieAi>().zombieDeathSound = death;
+		GameObject animated = Zombie("zombieAnimated", typeof(Enemylogic));
+		animated.GetComponent<Enemylogic>().zombieAttakSound = attack;
+		animated.GetComponent<Enemylogic>().zombieDeathSound = death;
+		animated.GetComponent<Animator>().AddEvent("isAttacking", "applyDamage", 1.5f);
+		animated.GetComponent<Animator>().AddEvent("isDead", "countNumberOfEnemiesKilled", 0.5f);
+		Make("EnemyAI", Vector3.zero, typeof(EnemyAI)).GetComponent<EnemyAI>().enemy = new GameObject[] { walker, animated };
+
+		GameObject crosshair = Make("crosshair", new Vector3(0.5f, 0.5f, 0), typeof(GUITexture), typeof(crossHoverSize));
+		crosshair.GetComponent<GUITexture>().texture = (Texture)Resources.Load("crosshair");
+		crosshair.GetComponent<crossHoverSize>().crossHair = crosshair.GetComponent<GUITexture>();
+		Music();
+		GameObject ambience = Make("ambience", Vector3.zero, typeof(AudioSource), typeof(Audio));
+		ambience.audio.playOnAwake = false;
+		Box(ambience, new Vector3(0, 1, 0), new Vector3(6, 4, 6), true);
+
+		Fence("fenceBarbed", "Finish", typeof(fence_barbed), "gameOverB", new Vector3(0, 1, 10), new Vector3(16, 2, 1));
+		Fence("fenceMetal", "FenceMetal", typeof(fence_metal), "gameOverM", new Vector3(-10, 1, 5), new Vector3(1, 2, 16));
+		Fence("fenceWooden", "FenceWooden", typeof(fence_wooden), "gameOverW", new Vector3(10, 1, 4), new Vector3(1, 2, 16));
 	}
 }
