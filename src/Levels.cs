@@ -7,7 +7,7 @@ using UnityEngine;
 public static class Levels
 {
 	public static void Main (string[] args){
-		Host.Run(args, Menu, Game);
+		Host.Run(args, Menu, Game, Example);
 	}
 
 	static GameObject Make (string name, Vector3 position, params System.Type[] components){
@@ -116,5 +116,60 @@ public static class Levels
 		Fence("fenceBarbed", "Finish", typeof(fence_barbed), "gameOverB", new Vector3(0, 1, 10), new Vector3(16, 2, 1));
 		Fence("fenceMetal", "FenceMetal", typeof(fence_metal), "gameOverM", new Vector3(-10, 1, 5), new Vector3(1, 2, 16));
 		Fence("fenceWooden", "FenceWooden", typeof(fence_wooden), "gameOverW", new Vector3(10, 1, 4), new Vector3(1, 2, 16));
+	}
+
+	static GameObject BasicZombie (string name, GameObject blood, params GameObject[] models){
+		GameObject zombie = Prefab(name, typeof(ZombieBasicBehavior));
+		ZombieBasicBehavior behavior = zombie.GetComponent<ZombieBasicBehavior>();
+		behavior.myBoxCollider = Box(zombie, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
+		behavior.blood = blood;
+		behavior.createThis = models;
+		return zombie;
+	}
+
+	static GameObject Model (string name){
+		GameObject model = Prefab(name, typeof(Animation), typeof(Renderer), typeof(GetRandomTexture));
+		model.GetComponent<GetRandomTexture>().textures = new Texture[] { (Texture)Resources.Load("zombie-skin-1"), (Texture)Resources.Load("zombie-skin-2"), (Texture)Resources.Load("zombie-skin-3") };
+		return model;
+	}
+
+	/// <summary>Level 2, the example for the scripts that levels 0 and 1 don't use: zombies come from
+	/// z = 20 toward a barrier at z = 10, and three timed grenades go off among them.</summary>
+	static void Example (){
+		GameObject drifter = Make("drifter", new Vector3(0, 0, 5), typeof(KicsitMozgatoBasz));
+		GameObject eyes = Make("Main Camera", new Vector3(0, 3, -10), typeof(Camera), typeof(LookatTarget));
+		eyes.tag = "MainCamera";
+		eyes.GetComponent<LookatTarget>().lookatTarget = drifter;
+		MainMenu menu = Make("mainMenu", Vector3.zero, typeof(MainMenu)).GetComponent<MainMenu>();
+		menu.mainSkin = new GUISkin();
+		menu.upgrades = Make("upgrades", Vector3.zero);
+		menu.upgrades.SetActiveRecursively(false);
+		menu.options = Make("options", Vector3.zero);
+		menu.options.SetActiveRecursively(false);
+
+		GameObject blood = Prefab("blood");
+		GameObject[] zombies = { BasicZombie("zombieA", blood, Model("modelA"), Model("modelB")), BasicZombie("zombieB", blood, Model("modelC")) };
+		GameObject creator = Make("ZombieCreator", new Vector3(0, 0, 20), typeof(ZombieCreator));
+		creator.transform.rotation = Quaternion.Euler(0, 180, 0);
+		creator.GetComponent<ZombieCreator>().createThis = zombies;
+		ZombiesRandom random = Make("ZombiesRandom", Vector3.zero, typeof(ZombiesRandom)).GetComponent<ZombiesRandom>();
+		random.Objs = zombies;
+		random.SpawnPoints = new Transform[] { Make("spawnLeft", new Vector3(-15, 0, 20)).transform, Make("spawnRight", new Vector3(15, 0, 20)).transform };
+		random.SpawnPoints[0].rotation = random.SpawnPoints[1].rotation = creator.transform.rotation;
+		GameObject barrier = Make("barrier", new Vector3(0, 1, 10));
+		barrier.tag = "barrier";
+		Box(barrier, Vector3.zero, new Vector3(40, 2, 1), true);
+
+		GameObject explosion = Prefab("explosion", typeof(destroyThisTimed));
+		explosion.tag = "explo";
+		explosion.GetComponent<destroyThisTimed>().destroyTime = 0.5f;
+		Box(explosion, Vector3.zero, new Vector3(20, 4, 10), true);
+		for(int lifeTime = 3; lifeTime <= 5; lifeTime++){
+			grenadeExplosion timed = Make("timedGrenade", new Vector3(0, 0, 16), typeof(grenadeExplosion)).GetComponent<grenadeExplosion>();
+			timed.explosionPrefab = explosion.transform;
+			timed.lifeTime = lifeTime;
+		}
+		Make("door", new Vector3(5, 0, 0), typeof(Animation), typeof(doorOpen));
+		Make("gameOver", Vector3.zero, typeof(GameOver));
 	}
 }

@@ -31,6 +31,10 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Random.seed = 0;
 			AudioListener.pause = false;
+			GUI.draws.Clear();
+			GUI.click = null;
+			Input.held = Input.down = Input.up = KeyCode.None;
+			Input.current = new Touch[0];
 			global::GoogleMobileAdsDemoScript.bannerShown = false;
 			PlayerPrefs.Load();
 			Load(args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 0);
@@ -188,9 +192,7 @@ namespace UnityEngine
 		{
 			if (o.destroyed) return;
 			o.destroyed = true;
-			GameObject g = o as GameObject;
-			Component c = o as Component;
-			if (g != null)
+			if (o is GameObject g)
 			{
 				foreach (Transform child in g.transform.children.ToArray())
 					Kill(child.gameObject);
@@ -198,7 +200,7 @@ namespace UnityEngine
 					part.destroyed = true;
 				objects.Remove(g);
 			}
-			else if (c != null)
+			else if (o is Component c)
 				c.gameObject.components.Remove(c);
 		}
 

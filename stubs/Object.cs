@@ -189,14 +189,14 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? localPosition : parentTransform.rotation * localPosition + parentTransform.position; }
-			set { localPosition = parentTransform == null ? value : parentTransform.rotation.inverse * (value - parentTransform.position); }
+			get { return parentTransform is null ? localPosition : parentTransform.rotation * localPosition + parentTransform.position; }
+			set { localPosition = parentTransform is null ? value : parentTransform.rotation.inverse * (value - parentTransform.position); }
 		}
 
 		public Quaternion rotation
 		{
-			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-			set { localRotation = parentTransform == null ? value.normalized : parentTransform.rotation.inverse * value.normalized; }
+			get { return parentTransform is null ? localRotation : parentTransform.rotation * localRotation; }
+			set { localRotation = parentTransform is null ? value.normalized : parentTransform.rotation.inverse * value.normalized; }
 		}
 
 		/// <summary>Setting the parent keeps the child's world pose.</summary>
@@ -215,9 +215,9 @@ namespace UnityEngine
 
 		internal void Attach (Transform newParent)
 		{
-			if (parentTransform != null) parentTransform.children.Remove(this);
+			if (!(parentTransform is null)) parentTransform.children.Remove(this);
 			parentTransform = newParent;
-			if (newParent != null) newParent.children.Add(this);
+			if (!(newParent is null)) newParent.children.Add(this);
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
