@@ -111,17 +111,26 @@ public partial class GameTests : HostTest
 		return Regex.Match(text, Regex.Escape("(" + position + ")") + @"\n  Animation playing=""(\w*)""").Groups[1].Value;
 	}
 
+	string zombie;
+
+	/// <summary>Waits for the zombies to stand at the fences, presses the weapon button, aims at one
+	/// zombie and fires once.</summary>
+	IEnumerable<string> FirstShot (int weaponChanges)
+	{
+		yield return "wait 25";
+		for (int i = 0; i < weaponChanges; i++) yield return NextWeapon;
+		yield return "objects";
+		yield return Look(zombie = Zombie());
+		yield return Fire;
+		yield return "objects";
+	}
+
 	[Fact]
 	public void BerettaHitsForTenAndAfterTwelveShotsRefillsAndLocks ()
 	{
-		string zombie = null;
 		IEnumerable<string> Script ()
 		{
-			yield return "wait 25";
-			yield return "objects";
-			yield return Look(zombie = Zombie());
-			yield return Fire;
-			yield return "objects";
+			foreach (string command in FirstShot(0)) yield return command;
 			Assert.Equal("90", Health(Objects(), zombie));
 			Assert.Contains("bloodEffect(Clone)", Objects());
 			for (int i = 0; i < 11; i++) yield return Fire;
@@ -141,15 +150,9 @@ public partial class GameTests : HostTest
 	public void Ak47AndM4a1HitTheirDamageAndReloadWhenEmpty ()
 	{
 		Buy("AK47");
-		string zombie = null;
 		IEnumerable<string> Script ()
 		{
-			yield return "wait 25";
-			yield return NextWeapon;
-			yield return "objects";
-			yield return Look(zombie = Zombie());
-			yield return Fire;
-			yield return "objects";
+			foreach (string command in FirstShot(1)) yield return command;
 			Assert.Equal("75", Health(Objects(), zombie));
 			for (int i = 0; i < 29; i++) yield return Fire;
 			yield return "screen";
@@ -163,12 +166,7 @@ public partial class GameTests : HostTest
 		Buy("M4A1");
 		IEnumerable<string> M4a1 ()
 		{
-			yield return "wait 25";
-			yield return NextWeapon;
-			yield return "objects";
-			yield return Look(zombie = Zombie());
-			yield return Fire;
-			yield return "objects";
+			foreach (string command in FirstShot(1)) yield return command;
 			yield return "screen";
 		}
 		string text = Run(1, M4a1());
@@ -180,15 +178,9 @@ public partial class GameTests : HostTest
 	public void ShotgunHitsForAHundredAndLocksAfterEachShot ()
 	{
 		Buy("SHOTGUN");
-		string zombie = null;
 		IEnumerable<string> Script ()
 		{
-			yield return "wait 25";
-			yield return NextWeapon;
-			yield return "objects";
-			yield return Look(zombie = Zombie());
-			yield return Fire;
-			yield return "objects";
+			foreach (string command in FirstShot(1)) yield return command;
 			Assert.Equal("0", Health(Objects(), zombie));
 			yield return "screen";
 			yield return Fire;
@@ -221,7 +213,6 @@ public partial class GameTests : HostTest
 	public void ZombieAiWalksToAFenceAttacksReactsToHitsDiesAndCounts ()
 	{
 		Common.score = 0;
-		string zombie = null;
 		IEnumerable<string> Script ()
 		{
 			yield return "wait 25";
@@ -256,7 +247,6 @@ public partial class GameTests : HostTest
 	public void EnemylogicAttacksAndDiesThroughItsAnimatorEvents ()
 	{
 		Common.score = 0;
-		string zombie = null;
 		IEnumerable<string> Script ()
 		{
 			yield return "wait 25";
