@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: builds in code what the game's scene files held (objects, components, the values the
-/// Inspector gave them, and the prefabs) and hands the levels to the host. Level 0 is the menu.
+/// Inspector gave them, and the prefabs) and hands the levels to the host: 0 the menu, 1 the game, 2 the example.
 /// </summary>
 public static class Levels
 {
