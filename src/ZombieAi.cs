@@ -163,7 +163,7 @@ public class ZombieAi : MonoBehaviour {
 	/// </summary>
 	void Dead(){
 		fenceAttacked = "";
-		Invoke("countNumberOfEnemiesKilled",0);
+		countNumberOfEnemiesKilled();
 		// destroy current gameobject
 		Destroy (gameObject);
 	}

@@ -148,7 +148,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live<MonoBehaviour>())
 				if (b.started && Alive(b))
 					b.Send("Update");
-			for (Invocation due; (due = invokes.FirstOrDefault(i => i.at <= now + Epsilon)) != null; )
+			for (Invocation due; (due = invokes.FirstOrDefault(i => i.at <= now + Epsilon && i.frame < Time.frameCount)) != null; )
 			{
 				if (due.rate > 0) due.at += due.rate;
 				else invokes.Remove(due);

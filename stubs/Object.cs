@@ -271,7 +271,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
 		{
-			Host.invokes.Add(new Invocation { owner = this, method = methodName, at = Host.now + time, rate = repeatRate });
+			Host.invokes.Add(new Invocation { owner = this, method = methodName, at = Host.now + time, rate = repeatRate, frame = Time.frameCount });
 		}
 
 		public static void print (object message) { Debug.Log(message); }
@@ -291,6 +291,7 @@ namespace UnityEngine
 		internal string method;
 		internal double at;
 		internal float rate;
+		internal int frame;
 	}
 
 	public sealed class WaitForSeconds
