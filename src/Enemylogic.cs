@@ -49,7 +49,7 @@ public class Enemylogic : MonoBehaviour
 		if (Approach && !Common.menuShowing) 
 			transform.Translate(Vector3.forward * 0.08f);
 		// The collider is removed at once so a dying zombie stops taking hits and triggers.
-		if (health <= 0){
+		if (health <= 0 && !Mek.GetBool("isDead")){
 			CHASE = false;
 			Destroy(gameObject.collider);
 			Dead();

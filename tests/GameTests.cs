@@ -257,8 +257,10 @@ public partial class GameTests : HostTest
 			yield return "objects";
 			Assert.Equal("isAttacking,isZombieHit,isDead", Parameters(Objects(), zombie));
 			Assert.Equal(0, Common.noOfEnemiesKilled);
+			Assert.Contains("zombieDeathSound", Objects());
 			yield return "wait 0.6";
 			yield return "objects";
+			Assert.DoesNotContain("zombieDeathSound", Objects());
 			Assert.Equal(1, Common.noOfEnemiesKilled);
 			Assert.Contains("[Enemy] (" + zombie + ")", Objects());
 			yield return "wait 0.3";
