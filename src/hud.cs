@@ -163,10 +163,10 @@ public class hud : MonoBehaviour
 			}//showUpgrades
 			else if(Common.gameOver)
 			{
-				ShowGameOverWindow();				
-				// The game-over window is drawn before time stops, and time stays stopped until a
-				// button reloads a level.
+				// Time stops while the game-over window shows, until one of its buttons ends the game
+				// over and reloads a level.
 				Time.timeScale=0;
+				ShowGameOverWindow();				
 			}
 			else
 			{
@@ -338,6 +338,7 @@ public class hud : MonoBehaviour
 			Time.timeScale = 1;
 			Common.paused = false;
 			Common.menuShowing = false;
+			Common.gameOver = false;
 			Application.LoadLevel(0);
 		}
 			
@@ -347,6 +348,7 @@ public class hud : MonoBehaviour
 			Time.timeScale = 1;						
 			Common.paused = false;
 			Common.menuShowing = false;
+			Common.gameOver = false;
 			Application.LoadLevel(Application.loadedLevel);
 		}
 	}

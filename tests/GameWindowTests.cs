@@ -86,6 +86,7 @@ public partial class GameTests
 		Assert.Equal(2, Regex.Matches(text, "Working\n").Count);
 		Assert.Contains("Button 64,108 256x102 btnPlay", Run(1, over + "tap 473 475\nwait 0.2\nscreen"));
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
