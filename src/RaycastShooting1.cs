@@ -46,6 +46,7 @@ public GameObject holdSound;
 	   	// touch point.
 	   	ray = Camera.main.ScreenPointToRay (new Vector3 (Screen.width * 0.5f,Screen.height * 0.5f, 0));
 
+		FireButtonClicked = false;
 		foreach(Touch touch in Input.touches){
         
         if (touch.phase == TouchPhase.Began ){
@@ -56,8 +57,7 @@ public GameObject holdSound;
 				FireButtonClicked = true ;
 				
 			}
-		}else
-		FireButtonClicked = false;
+		}
 		
 		}
         // The audio listener is paused whenever the game is paused or over, and resumed otherwise.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -142,8 +143,12 @@ public partial class GameTests : HostTest
 			yield return "wait 0.2";
 			yield return Fire;
 			yield return "screen";
+			// A second finger held elsewhere while the fire tap begins.
+			typeof(Input).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new[] { new Touch { position = new Vector2(1190, 102), phase = TouchPhase.Began }, new Touch { phase = TouchPhase.Stationary } });
+			yield return "wait 0.02";
+			yield return "screen";
 		}
-		Assert.Equal(new[] { "12/12", "12/12", "11/12" }, Ammo(Run(1, Script())));
+		Assert.Equal(new[] { "12/12", "12/12", "11/12", "10/12" }, Ammo(Run(1, Script())));
 	}
 
 	[Fact]
