@@ -23,7 +23,7 @@ public class ZombieBasicBehavior : MonoBehaviour {
 		stateChangerCD = 3;
 		zombieState = 2;
 
-		rndNr = Mathf.Ceil( Random.value * createThis.Length ); // fill this variable with a random numbers between 1 and the number of elements in the createThis-array
+		rndNr = Mathf.Max(1, Mathf.Ceil( Random.value * createThis.Length )); // fill this variable with a random numbers between 1 and the number of elements in the createThis-array
 		rndNr -= 1; // subtract 1, cause the first element of an array has the index 0
 		
 		// The model is parented to this object, so Translate on the root moves it, and clips play

@@ -25,7 +25,7 @@ public class ZombieCreator : MonoBehaviour
 			{
 				// Maps Random.value onto a 1-based slot, then shifts to 0-based, e.g. Length 3,
 				// value 0.5: Ceil(1.5)=2, minus 1 gives index 1.
-				rndNr = Mathf.Ceil(Random.value * createThis.Length);
+				rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
 				rndNr -= 1;
 				// Spawn x is spread over ±5 units around this object; y and z match it.
 				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z) , ((Component)this).transform.rotation);
@@ -35,7 +35,7 @@ public class ZombieCreator : MonoBehaviour
 		if(Input.GetKeyDown("space"))
 			{
 				// The whole burst reuses this one index, so all nine zombies are the same prefab.
-				rndNr = Mathf.Ceil(Random.value * createThis.Length);
+				rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
 				rndNr -= 1;
 				// Burst spawns spread ±5 on x and 0 to 13 units forward on z from this object.
 				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);

@@ -118,6 +118,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Ceil (float f) { return (float)Math.Ceiling(f); }
+		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 	}
 
