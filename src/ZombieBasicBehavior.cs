@@ -14,7 +14,7 @@ public class ZombieBasicBehavior : MonoBehaviour {
 	public BoxCollider myBoxCollider;
 	public GameObject blood;
 	public int HP = 3;
-	public int HPCD;
+	public float HPCD;
 	public GameObject Zombie;
 	public  GameObject[] createThis;
 
@@ -35,7 +35,7 @@ public class ZombieBasicBehavior : MonoBehaviour {
 
 	void Update () {
 		if (HPCD > 0)
-				HPCD = (int)(HPCD - Time.deltaTime);
+				HPCD = HPCD - Time.deltaTime;
 		
 		stateChangerCD -= Time.deltaTime;
 
@@ -255,7 +255,7 @@ public class ZombieBasicBehavior : MonoBehaviour {
 				stateChangerCD = 0.7f;
 				// Gives 8 or 9 (hit1 or hit2), and either goes idle on the roll 0.7 s later.
 				zombieState = (int)(7+ Mathf.Ceil(Random.value*2));
-				HPCD = (int)CD;
+				HPCD = CD;
 				HP--;
 			}
 			
