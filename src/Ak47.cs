@@ -18,7 +18,7 @@ public class Ak47 : MonoBehaviour
 	
 	public virtual void  Update (){
 
-		// A new coroutine starts every frame; while R is held, each one sets RELOAD and clears it
+		// A new coroutine starts every frame; the one started as R is pressed sets RELOAD and clears it
 		// 0.85 seconds later.
 		StartCoroutine_Auto (performTask());
 	}
@@ -27,7 +27,7 @@ public class Ak47 : MonoBehaviour
 		// Manual reload only applies while the AK47 is the current weapon.
 		if (Common.WEAPON == "ak47")
 	 	{
-			if(Input.GetKey(KeyCode.R))
+			if(Input.GetKeyDown(KeyCode.R))
 			{
 				Mek.SetBool("RELOAD", true);
 				yield return new WaitForSeconds(0.85f);

@@ -16,12 +16,12 @@ public class Beretta : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		// Runs no matter what Common.WEAPON is, unlike Ak47, so holding R always drives BReload.
+		// Runs no matter what Common.WEAPON is, unlike Ak47, so pressing R always drives BReload.
 		StartCoroutine_Auto (performTasks());
 	}
 	
 	public virtual System.Collections.IEnumerator performTasks (){
-		if(Input.GetKey(KeyCode.R))
+		if(Input.GetKeyDown(KeyCode.R))
 		{
 			Mek.SetBool("BReload", true);
 			yield return new WaitForSeconds(0.8f);

@@ -14,12 +14,12 @@ public class m4a1 : MonoBehaviour
 	
 	public virtual void  Update (){
 		
-		 // Starts a coroutine every frame; while R is held, each one sets RELOAD for 0.9 seconds.
+		 // Starts a coroutine every frame; the one started as R is pressed sets RELOAD for 0.9 seconds.
 		 StartCoroutine_Auto (performTask());
 	}
 	
 	public virtual System.Collections.IEnumerator performTask (){
-		if(Input.GetKey(KeyCode.R))
+		if(Input.GetKeyDown(KeyCode.R))
 		{
 			Mek.SetBool("RELOAD", true);
 			yield return new WaitForSeconds(0.9f);
