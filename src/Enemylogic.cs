@@ -79,6 +79,7 @@ public class Enemylogic : MonoBehaviour
 				holdSound = (GameObject)(Instantiate((UnityEngine.Object)zombieAttakSound, transform.position, transform.rotation));
 				fenceAttacked = "Barbed";
 			}
+		if(holdSound) holdSound.transform.parent = transform;
 	}
 	
 	/// <summary>

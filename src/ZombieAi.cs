@@ -138,6 +138,8 @@ public class ZombieAi : MonoBehaviour {
 			holdSound = (GameObject)Instantiate(zombieAttakSound, transform.position, transform.rotation);
 	        fenceAttacked = "Barbed";
 		}
+		if(holdSound)
+			holdSound.transform.parent = this.transform;
 	}
 	/// <summary>
 	/// First call comes 0.5 s after contact, then every 1.5 s, dealing 1 each time; an empty
