@@ -21,7 +21,7 @@ public class MainMenu : MonoBehaviour {
 		continue_style.normal.background = (Texture2D) Resources.Load("continue-btn-on");
 		continue_style.active.background = (Texture2D) Resources.Load("continue-btn-off");
 		moreapps.normal.background = (Texture2D) Resources.Load("moreapps-btn-on");
-		moreapps.active.background = (Texture2D) Resources.Load("moreaoos-btn-off");
+		moreapps.active.background = (Texture2D) Resources.Load("moreapps-btn-off");
 		
 		upgrades_style.normal.background = (Texture2D) Resources.Load("upgrades-btn-on");
 		upgrades_style.active.background = (Texture2D) Resources.Load("upgrades-btn-off");
