@@ -134,8 +134,9 @@ public class hud : MonoBehaviour
 				Time.timeScale = 1;
 				Common.paused = false;
 				Common.menuShowing = false;
-				// timeScale and the pause flags are static or global and would carry into level 0,
-				// so they are reset before loading.
+				AudioListener.pause = false;
+				// timeScale, the pause flags and the audio pause are static or global and would carry
+				// into level 0, so they are reset before loading.
 				Application.LoadLevel(0);
 			}
 			
@@ -339,6 +340,7 @@ public class hud : MonoBehaviour
 			Common.paused = false;
 			Common.menuShowing = false;
 			Common.gameOver = false;
+			AudioListener.pause = false;
 			Application.LoadLevel(0);
 		}
 			

@@ -65,6 +65,7 @@ public partial class GameTests
 		Assert.Contains("[Banner] hidden", text);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Contains("Button 64,108 256x102 btnPlay", Since(text, "[Banner] hidden"));
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]
@@ -87,6 +88,7 @@ public partial class GameTests
 		Assert.Contains("Button 64,108 256x102 btnPlay", Run(1, over + "tap 473 475\nwait 0.2\nscreen"));
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]
