@@ -39,14 +39,14 @@ public class EnemyAI : MonoBehaviour
                 NextEnemy = Time.time + Random.Range(1, 6);
 
                 //zombie spawns at the top
-                GameObject t = (GameObject)MonoBehaviour.Instantiate((UnityEngine.Object)zombiePrefab, new Vector3((int)Random.Range(-6, 6), 0, (int)Random.Range(95, 105)),
-                    new Quaternion((int)0, (int)90, 0, 0));
+                Instantiate(zombiePrefab, new Vector3(Random.Range(-6, 6), 0, Random.Range(95, 105)),
+                    new Quaternion(0, 90, 0, 0));
                 //Another zombie spawns randromly at the left
-                GameObject t1 = (GameObject)MonoBehaviour.Instantiate((UnityEngine.Object)zombiePrefab1, new Vector3((int)Random.Range(-86, -102), 0, (int)Random.Range(-2, 12)),
-                                    Quaternion.Euler(Mathf.Clamp(Time.time, 0, 0), (int)90, 0));
+                Instantiate(zombiePrefab1, new Vector3(Random.Range(-86, -102), 0, Random.Range(-2, 12)),
+                                    Quaternion.Euler(Mathf.Clamp(Time.time, 0, 0), 90, 0));
                 //Zombie spawns at the right at a random location
-                GameObject t2 = (GameObject)MonoBehaviour.Instantiate((UnityEngine.Object)zombiePrefab2, new Vector3((int)Random.Range(74, 82), 0, (int)Random.Range(-2, 11)),
-                                        Quaternion.Euler(Mathf.Clamp(Time.time, 0, 0), (int)-90, 0));
+                Instantiate(zombiePrefab2, new Vector3(Random.Range(74, 82), 0, Random.Range(-2, 11)),
+                                        Quaternion.Euler(Mathf.Clamp(Time.time, 0, 0), -90, 0));
                 //the current enemies counter gets incremented
                 Common.currentEnemies += 3;
             }
@@ -87,7 +87,7 @@ public class EnemyAI : MonoBehaviour
     // this coroutine removes the wave message after a delay of 2 seconds so that it stays and does not disappear immediately as soon as it pops up
     public virtual IEnumerator removeWaveMessage()
     {
-        yield return new WaitForSeconds((int)2);
+        yield return new WaitForSeconds(2);
         Destroy(gameObject.GetComponent("wave"));
         generateEnemies = true;
 

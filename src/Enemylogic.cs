@@ -66,17 +66,17 @@ public class Enemylogic : MonoBehaviour
 			Mek.SetBool("isAttacking", true);
 			// Each time a fence is entered a new attack sound object is made, and holdSound keeps
 			// only the newest.
-			holdSound = (GameObject)(Instantiate((UnityEngine.Object)zombieAttakSound, transform.position, transform.rotation));
+			holdSound = (GameObject)(Instantiate(zombieAttakSound, transform.position, transform.rotation));
 			fenceAttacked = "Metal";
 		}else if(theCollider == "FenceWooden"){
 			Approach = false;
 			Mek.SetBool("isAttacking", true);
-			holdSound = (GameObject)(Instantiate((UnityEngine.Object)zombieAttakSound, transform.position, transform.rotation));
+			holdSound = (GameObject)(Instantiate(zombieAttakSound, transform.position, transform.rotation));
 			fenceAttacked = "Wooden";
 			}else if(theCollider == "Finish"){
 				Approach = false;
 				Mek.SetBool("isAttacking", true);
-				holdSound = (GameObject)(Instantiate((UnityEngine.Object)zombieAttakSound, transform.position, transform.rotation));
+				holdSound = (GameObject)(Instantiate(zombieAttakSound, transform.position, transform.rotation));
 				fenceAttacked = "Barbed";
 			}
 		if(holdSound) holdSound.transform.parent = transform;
@@ -105,7 +105,7 @@ public class Enemylogic : MonoBehaviour
 	public virtual void  Dead (){
 		fenceAttacked = string.Empty;
 		Mek.SetBool ("isDead", true);
-		GameObject c = (GameObject)(Instantiate((UnityEngine.Object)zombieDeathSound,
+		GameObject c = (GameObject)(Instantiate(zombieDeathSound,
 		                                                  transform.position, transform.rotation));
 		Destroy(c.gameObject, 0.5f);
 		// The death sound is removed after 0.5 seconds and the zombie after 0.8 seconds, so the

@@ -28,7 +28,7 @@ public class ZombieCreator : MonoBehaviour
 				rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
 				rndNr -= 1;
 				// Spawn x is spread over ±5 units around this object; y and z match it.
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z) , ((Component)this).transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z) , transform.rotation);
 				// Later spawns repeat every 0.2 s, much faster than the first one-second delay.
 				CD = 0.2f;
 			}
@@ -38,15 +38,15 @@ public class ZombieCreator : MonoBehaviour
 				rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
 				rndNr -= 1;
 				// Burst spawns spread ±5 on x and 0 to 13 units forward on z from this object.
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
-				Instantiate(createThis[(int)rndNr], new Vector3(((Component)this).transform.position.x - 5 + Random.value*10, ((Component)this).transform.position.y, ((Component)this).transform.position.z + Random.value*13) , ((Component)this).transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
+				Instantiate(createThis[(int)rndNr], new Vector3(transform.position.x - 5 + Random.value*10, transform.position.y, transform.position.z + Random.value*13) , transform.rotation);
 			}
 	}
 }

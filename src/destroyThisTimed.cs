@@ -14,7 +14,7 @@ public class destroyThisTimed : MonoBehaviour
 	public virtual void Start()
 	{
 		// The delay is read once at Start, so later changes to destroyTime have no effect.
-		Object.Destroy(((Component)this).gameObject, destroyTime);
+		Destroy(gameObject, destroyTime);
 	}
 
 	public virtual void Update()

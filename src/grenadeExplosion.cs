@@ -27,24 +27,24 @@ public class grenadeExplosion : MonoBehaviour
 			{
 				// Destroy is deferred to the end of the frame, so the transform is still usable on
 				// the next lines.
-				Destroy(((Component)this).gameObject);
-				Instantiate(explosionPrefab, ((Component)this).transform.position, Quaternion.identity);
+				Destroy(gameObject);
+				Instantiate(explosionPrefab, transform.position, Quaternion.identity);
 				// Enemies within 10 units each take a flat 100 damage, whatever their distance.
-				AreaDamageEnemies(((Component)this).transform.position, 10, 100);
+				AreaDamageEnemies(transform.position, 10, 100);
 			}
 	}
 
 	public virtual void grenadeDamage()
 	{
-		Vector3 explosionPosition = ((Component)this).transform.position;
+		Vector3 explosionPosition = transform.position;
 		Collider[] colliders = Physics.OverlapSphere(explosionPosition, 30);
 		int index = 0, count = colliders.Length;
 		for (; index < count; index++)
 			{
 				Collider hit = colliders[index];
 				// Only colliders that have a rigidbody are pushed.
-				if(hit && ((Component)hit).rigidbody)
-					((Component)hit).rigidbody.AddExplosionForce(1000, explosionPosition, 30, 3.0f);
+				if(hit && hit.rigidbody)
+					hit.rigidbody.AddExplosionForce(1000, explosionPosition, 30, 3.0f);
 			}
 	}
 
@@ -56,17 +56,17 @@ public class grenadeExplosion : MonoBehaviour
 			{
 				Collider hit = hitColliders[index];
 				// One collider may carry both enemy types, and each is damaged separately.
-				Enemylogic enemy = (Enemylogic)((Component)hit).GetComponent(typeof(Enemylogic));
-				ZombieAi enemy3 = (ZombieAi)((Component)hit).GetComponent(typeof(ZombieAi));
+				Enemylogic enemy = (Enemylogic)hit.GetComponent(typeof(Enemylogic));
+				ZombieAi enemy3 = (ZombieAi)hit.GetComponent(typeof(ZombieAi));
 				if(enemy != null)
 					{
-						float distanceToEnemy = (location - ((Component)enemy).transform.position).magnitude;
+						float distanceToEnemy = (location - enemy.transform.position).magnitude;
 						float hitPercentage = 1 - distanceToEnemy / radius;
 						StartCoroutine(enemy.ApplyDammage(100));
 					}
 				if(enemy3 != null)
 					{
-						float distanceToEnemy = (location - ((Component)enemy3).transform.position).magnitude;
+						float distanceToEnemy = (location - enemy3.transform.position).magnitude;
 						float hitPercentage = 1 - distanceToEnemy / radius;
 						enemy3.ApplyDammage(100);
 					}

@@ -9,6 +9,6 @@ public class music : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((Component)this).audio.volume = PlayerPrefs.GetFloat("MUSIC", 0.5f);
+		audio.volume = PlayerPrefs.GetFloat("MUSIC", 0.5f);
 	}
 }
