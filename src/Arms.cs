@@ -20,8 +20,7 @@ public class Arms : MonoBehaviour
 	/// reload here.
 	/// </summary>
 	public static IEnumerator armsReload (){
-		string weapon = Common.WEAPON;
-		if (weapon == ("beretta"))
+		if (Common.WEAPON == "beretta")
 		{
 			Mek.SetBool ("ABReload", true);
 			yield return new WaitForSeconds (0.8f);
@@ -30,22 +29,22 @@ public class Arms : MonoBehaviour
 			// past the reload.
 			Mek.SetBool ("ABFire", false);
 		}
-		else if (weapon == ("ak47"))
+		else if (Common.WEAPON == "ak47")
 		{
 			Mek.SetBool ("AAReload", true);
 			yield return new WaitForSeconds (0.85f);
 			Mek.SetBool ("AAReload", false);
 		}
-		else if (weapon == ("m4a1"))
+		else if (Common.WEAPON == "m4a1")
 		{
 			Mek.SetBool ("AMRELOAD", true);
 			yield return new WaitForSeconds (0.9f);
 			Mek.SetBool ("AMRELOAD", false);
 		}
-		else if (weapon == ("shotgun"))
+		else if (Common.WEAPON == "shotgun")
 		{
 		}
-		else if (weapon == ("grenade"))
+		else if (Common.WEAPON == "grenade")
 		{
 		}
 	}
@@ -55,33 +54,32 @@ public class Arms : MonoBehaviour
 	/// 0.68 seconds for the shotgun fire-and-reload.
 	/// </summary>
 	public static IEnumerator armsFire (){
-		string weapon = Common.WEAPON;
-		if (weapon == ("beretta"))
+		if (Common.WEAPON == "beretta")
 		{
 			Mek.SetBool ("ABFire", true);
 			yield return new WaitForSeconds (0.2f);
 			Mek.SetBool ("ABFire", false);
 		}
-		else if (weapon == ("ak47"))
+		else if (Common.WEAPON == "ak47")
 		{
 			Mek.SetBool ("AAFIRE", true);
 			yield return new WaitForSeconds (0.2f);
 			Mek.SetBool ("AAFIRE", false);
 		}
-		else if (weapon == ("m4a1"))
+		else if (Common.WEAPON == "m4a1")
 		{
 			Mek.SetBool ("AMFIRE", true);
 			yield return new WaitForSeconds (0.3f);
 			Mek.SetBool ("AMFIRE", false);
 		}
-		else if (weapon == ("shotgun"))
+		else if (Common.WEAPON == "shotgun")
 		{
 			// The shotgun fire animation includes its own reload, so one flag covers both.
 			Mek.SetBool ("ASFIRERELOAD", true);
 			yield return new WaitForSeconds (0.68f);
 			Mek.SetBool ("ASFIRERELOAD", false);
 		}
-		else if (weapon == ("grenade"))
+		else if (Common.WEAPON == "grenade")
 		{
 			Mek.SetBool ("AGTHROW", true);
 			yield return new WaitForSeconds (0.8f);
@@ -94,27 +92,26 @@ public class Arms : MonoBehaviour
 	/// pose with no flag of its own.
 	/// </summary>
 	public static void  nextWeapon (){
-		string weapon = Common.WEAPON;
-		if (weapon == ("beretta"))
+		if (Common.WEAPON == "beretta")
 		{
 			killAllAnimations ();
 		}
-		else if (weapon == ("ak47"))
+		else if (Common.WEAPON == "ak47")
 		{
 			killAllAnimations();
 			Mek.SetBool ("AK47", true);
 		}
-		else if (weapon == ("m4a1"))
+		else if (Common.WEAPON == "m4a1")
 		{
 			killAllAnimations();
 			Mek.SetBool ("M4A1", true);
 		}
-		else if (weapon == ("shotgun"))
+		else if (Common.WEAPON == "shotgun")
 		{
 			killAllAnimations();
 			Mek.SetBool ("SHOTGUN", true);
 		}
-		else if (weapon == ("grenade"))
+		else if (Common.WEAPON == "grenade")
 		{
 			killAllAnimations();
 			Mek.SetBool ("GRENADE", true);

@@ -87,16 +87,15 @@ public class Enemylogic : MonoBehaviour
 	/// empty and nothing is hit.
 	/// </summary>
 	public virtual void  applyDamage (){
-		string attackedFence = fenceAttacked;
-		if (attackedFence == ("Barbed"))
+		if (fenceAttacked == "Barbed")
 		{
 			StartCoroutine_Auto (fence_barbed.ApplyDammageToFenceBarbed(1));
 		}
-		else if (attackedFence == ("Metal"))
+		else if (fenceAttacked == "Metal")
 		{
 			StartCoroutine_Auto (fence_metal.ApplyDammageToFenceMetal(1));
 		}
-		else if (attackedFence == ("Wooden"))
+		else if (fenceAttacked == "Wooden")
 		{
 			StartCoroutine_Auto (fence_wooden.ApplyDammageToFenceWooden(1));
 		}

@@ -38,8 +38,7 @@ public class grenadeExplosion : MonoBehaviour
 	{
 		Vector3 explosionPosition = transform.position;
 		Collider[] colliders = Physics.OverlapSphere(explosionPosition, 30);
-		int index = 0, count = colliders.Length;
-		for (; index < count; index++)
+		for (int index = 0; index < colliders.Length; index++)
 			{
 				Collider hit = colliders[index];
 				// Only colliders that have a rigidbody are pushed.
@@ -51,24 +50,19 @@ public class grenadeExplosion : MonoBehaviour
 	public virtual void AreaDamageEnemies(Vector3 location, float radius, float damage)
 	{
 		Collider[] hitColliders = Physics.OverlapSphere(location, radius);
-		int index = 0, count = hitColliders.Length;
-		for (; index < count; index++)
+		for (int index = 0; index < hitColliders.Length; index++)
 			{
 				Collider hit = hitColliders[index];
 				// One collider may carry both enemy types, and each is damaged separately.
 				Enemylogic enemy = (Enemylogic)hit.GetComponent(typeof(Enemylogic));
-				ZombieAi enemy3 = (ZombieAi)hit.GetComponent(typeof(ZombieAi));
+				ZombieAi zombie = (ZombieAi)hit.GetComponent(typeof(ZombieAi));
 				if(enemy != null)
 					{
-						float distanceToEnemy = (location - enemy.transform.position).magnitude;
-						float hitPercentage = 1 - distanceToEnemy / radius;
 						StartCoroutine(enemy.ApplyDammage(100));
 					}
-				if(enemy3 != null)
+				if(zombie != null)
 					{
-						float distanceToEnemy = (location - enemy3.transform.position).magnitude;
-						float hitPercentage = 1 - distanceToEnemy / radius;
-						enemy3.ApplyDammage(100);
+						zombie.ApplyDammage(100);
 					}
 			}
 	}
