@@ -56,7 +56,7 @@ public class Common : MonoBehaviour
 	/// Starts equal to the clip size of 12.
 	/// </summary>
 	[System.NonSerialized]
-	static public int noOfBulletesShot = 12;
+	static public int noOfBulletsLeft = 12;
 	[System.NonSerialized]
 	static public int currentWeaponClipSize = 12;
 	
@@ -75,7 +75,7 @@ public class Common : MonoBehaviour
 		currentEnemies = 0;
 		WEAPON = "beretta";
 		paused = false;
-		noOfBulletesShot = 12;
+		noOfBulletsLeft = 12;
 		currentWeaponClipSize = 12;
 		fbAttacked = false;
 		fmAttacked = false;

@@ -54,7 +54,7 @@ public class EnemyAI : MonoBehaviour
         else if (!Common.gameOver)
         {
             // Next wave: clear the field, repair the fences and show the wave message
-            showAnimatedText();
+            killRemainingEnemies();
             resetFencesHealth();
             Common.wave += 1;
             Common.minEnemiesKilled += 1;
@@ -72,7 +72,7 @@ public class EnemyAI : MonoBehaviour
     /// Destroys every object tagged Enemy and zeroes both counters, which moves the next Update
     /// back to spawning.
     /// </summary>
-    public virtual void showAnimatedText()
+    public virtual void killRemainingEnemies()
     {		
         // Kill zombies that are still around
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");

@@ -104,9 +104,9 @@ public class Enemylogic : MonoBehaviour
 	public virtual void  Dead (){
 		fenceAttacked = string.Empty;
 		Mek.SetBool ("isDead", true);
-		GameObject c = (GameObject)(Instantiate(zombieDeathSound,
+		GameObject deathSound = (GameObject)(Instantiate(zombieDeathSound,
 		                                                  transform.position, transform.rotation));
-		Destroy(c.gameObject, 0.5f);
+		Destroy(deathSound.gameObject, 0.5f);
 		// The death sound is removed after 0.5 seconds and the zombie after 0.8 seconds, so the
 		// death animation can play.
 		Destroy(gameObject, 0.8f);

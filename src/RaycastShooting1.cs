@@ -106,7 +106,7 @@ public GameObject holdSound;
 				{
 				// An empty clip starts a reload instead of firing. The ammo is refilled to 30 only
 				// after the 1.6 s wait.
-				if(Common.noOfBulletesShot == 0){
+				if(Common.noOfBulletsLeft == 0){
 				 StartCoroutine(Ak47.ak47Reload());
 				 StartCoroutine(Arms.armsReload());
 				 performClick = false;
@@ -115,7 +115,7 @@ public GameObject holdSound;
 				else
 				{
 				
-				Common.noOfBulletesShot --;
+				Common.noOfBulletsLeft --;
 				Common.currentWeaponClipSize = 30;
 					NextFire = Time.time + 0.5f;								// OVERALL NORMAL RATE OF FIRE
 					machineFire();												// CREATE THE BLOOD AND CALL THE DAMAGE MESSAGE
@@ -129,7 +129,7 @@ public GameObject holdSound;
 			}
 			else if(Common.WEAPON == "m4a1"){
 			if( FireButtonClicked && (Time.time - Time.deltaTime) > changeWeapons.m4a1NextFire && performClick){
-				if(Common.noOfBulletesShot == 0){
+				if(Common.noOfBulletsLeft == 0){
 				 StartCoroutine(m4a1.m4a1Reload());
 				StartCoroutine(Arms.armsReload());
 				performClick = false;
@@ -139,7 +139,7 @@ public GameObject holdSound;
 				else
 				{
 				
-				Common.noOfBulletesShot--;
+				Common.noOfBulletsLeft--;
 				Common.currentWeaponClipSize = 40;
 					NextFire = Time.time + 0.2f;
 					machineFire2();
@@ -157,9 +157,9 @@ public GameObject holdSound;
 					// The shotgun always locks for 0.8 s after a shot. When the count reaches 0 it
 					// refills to 7 at once, with no reload animation.
 					performClick = false;
-					Common.noOfBulletesShot --;
-					if(Common.noOfBulletesShot == 0)
-						Common.noOfBulletesShot = 7;
+					Common.noOfBulletsLeft --;
+					if(Common.noOfBulletsLeft == 0)
+						Common.noOfBulletsLeft = 7;
 					Common.currentWeaponClipSize = 7;
 					
 					StartCoroutine(Arms.armsFire());
@@ -200,12 +200,12 @@ public GameObject holdSound;
 				if( FireButtonClicked && (Time.time - Time.deltaTime) > changeWeapons.berettaNextFire && performClick){
 				
 			
-				Common.noOfBulletesShot --;
+				Common.noOfBulletsLeft --;
 				// The Beretta refills to 12 as soon as the count hits 0. That same press still
 				// fires, then firing is locked for 1.25 s.
-				if(Common.noOfBulletesShot == 0){
+				if(Common.noOfBulletsLeft == 0){
 					performClick = false;
-					 Common.noOfBulletesShot = 12;
+					 Common.noOfBulletsLeft = 12;
 					 StartCoroutine(Beretta.berettaReload());
 				StartCoroutine(Arms.armsReload());
 				StartCoroutine(waitForBerettaReload());
@@ -244,14 +244,14 @@ public GameObject holdSound;
 		public IEnumerator waitForM4a1Reload(){
 		
 		yield return new WaitForSeconds(1.37f);
-		Common.noOfBulletesShot = 40;
+		Common.noOfBulletsLeft = 40;
 		performClick = true;
 		}
 	
 		public IEnumerator waitForak47Reload(){
 		
 		yield return new WaitForSeconds(1.6f);
-		Common.noOfBulletesShot = 30;
+		Common.noOfBulletsLeft = 30;
 		performClick = true;
 		}
 		/// <summary>

@@ -88,8 +88,8 @@ public class ZombieAi : MonoBehaviour {
 				    // Set here so this block runs once and later frames do not restart the fall.
 				    zombieKilled = true;
 
-					GameObject theCorpse = (GameObject)Instantiate(zombieDeathSound, transform.position, transform.rotation);
-					Destroy(theCorpse.gameObject,0.5f);
+					GameObject deathSound = (GameObject)Instantiate(zombieDeathSound, transform.position, transform.rotation);
+					Destroy(deathSound.gameObject,0.5f);
 
 				    // after dropped, kill myself
 				    Invoke("Dead",0.5f);

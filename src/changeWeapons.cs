@@ -58,7 +58,7 @@ public class changeWeapons : MonoBehaviour {
 				weapon02.SetActiveRecursively(true);
 				// Both the bullet count and the clip size are refilled on every switch, so
 				// switching weapons reloads the clip.
-				Common.noOfBulletesShot = 30;
+				Common.noOfBulletsLeft = 30;
 				Common.currentWeaponClipSize = 30;
 				Common.WEAPON = "ak47";
 				currentWeapon=2;
@@ -72,7 +72,7 @@ public class changeWeapons : MonoBehaviour {
 				killAll();
 				weapon03.SetActiveRecursively(true);
 				Common.WEAPON = "m4a1";
-				Common.noOfBulletesShot = 40;
+				Common.noOfBulletsLeft = 40;
 				Common.currentWeaponClipSize = 40;
 				currentWeapon = 3;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-M4");
@@ -85,7 +85,7 @@ public class changeWeapons : MonoBehaviour {
 				killAll();
 				weapon04.SetActiveRecursively(true);
 				Common.WEAPON = "shotgun";
-				Common.noOfBulletesShot = 7;
+				Common.noOfBulletsLeft = 7;
 				Common.currentWeaponClipSize = 7;
 				currentWeapon = 4;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-shotgun");
@@ -98,7 +98,7 @@ public class changeWeapons : MonoBehaviour {
 				killAll();
 				weapon05.SetActiveRecursively(true);
 				Common.WEAPON = "grenade";
-				Common.noOfBulletesShot = 3;
+				Common.noOfBulletsLeft = 3;
 				Common.currentWeaponClipSize = 3;
 				currentWeapon = 5;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-frag");
@@ -108,7 +108,7 @@ public class changeWeapons : MonoBehaviour {
 		case 5:
 			killAll();
 			weapon01.SetActiveRecursively(true);								
-			Common.noOfBulletesShot = 12;
+			Common.noOfBulletsLeft = 12;
 			Common.currentWeaponClipSize = 12;
 			Common.WEAPON = "beretta";
 			currentWeapon = 1;

@@ -196,7 +196,7 @@ public class hud : MonoBehaviour
 				text_Style.fontSize = (int)(Screen.width*0.02f);
 				// The "0000" format pads the score to four digits, so 75 shows as 0075.
 				GUI.Label(new Rect(0.865f*w,0.09f*h,0.06f*w,0.08f*h),Common.score.ToString("0000"),text_Style);
-				GUI.Label(new Rect(0.94f*w,0.09f*h,0.06f*w,0.08f*h),Common.noOfBulletesShot.ToString()+"/"+Common.currentWeaponClipSize.ToString(),text_Style);
+				GUI.Label(new Rect(0.94f*w,0.09f*h,0.06f*w,0.08f*h),Common.noOfBulletsLeft.ToString()+"/"+Common.currentWeaponClipSize.ToString(),text_Style);
 				
 				if(Common.fbAttacked)
 					GUI.DrawTexture(new Rect(0.02f*w,0.05f*h,0.15f*w,0.15f*h),blood);
