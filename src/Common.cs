@@ -56,9 +56,9 @@ public class Common : MonoBehaviour
 	/// Starts equal to the clip size of 12.
 	/// </summary>
 	[System.NonSerialized]
-	static public int noOfBulletsLeft = 12;
+	static public int noOfBulletsLeft = changeWeapons.berettaClip;
 	[System.NonSerialized]
-	static public int currentWeaponClipSize = 12;
+	static public int currentWeaponClipSize = changeWeapons.berettaClip;
 	
 	/// <summary>
 	/// Puts every field back to its starting value, but score and menuShowing are left as they are.
@@ -75,8 +75,8 @@ public class Common : MonoBehaviour
 		currentEnemies = 0;
 		WEAPON = "beretta";
 		paused = false;
-		noOfBulletsLeft = 12;
-		currentWeaponClipSize = 12;
+		noOfBulletsLeft = changeWeapons.berettaClip;
+		currentWeaponClipSize = changeWeapons.berettaClip;
 		fbAttacked = false;
 		fmAttacked = false;
 		fwAttacked = false;

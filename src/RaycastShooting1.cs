@@ -116,7 +116,7 @@ public GameObject holdSound;
 				{
 				
 				Common.noOfBulletsLeft --;
-				Common.currentWeaponClipSize = 30;
+				Common.currentWeaponClipSize = changeWeapons.ak47Clip;
 					NextFire = Time.time + 0.5f;								// OVERALL NORMAL RATE OF FIRE
 					machineFire();												// CREATE THE BLOOD AND CALL THE DAMAGE MESSAGE
 					StartCoroutine(Arms.armsFire());
@@ -140,7 +140,7 @@ public GameObject holdSound;
 				{
 				
 				Common.noOfBulletsLeft--;
-				Common.currentWeaponClipSize = 40;
+				Common.currentWeaponClipSize = changeWeapons.m4a1Clip;
 					NextFire = Time.time + 0.2f;
 					machineFire2();
 					StartCoroutine(Arms.armsFire());
@@ -159,8 +159,8 @@ public GameObject holdSound;
 					performClick = false;
 					Common.noOfBulletsLeft --;
 					if(Common.noOfBulletsLeft == 0)
-						Common.noOfBulletsLeft = 7;
-					Common.currentWeaponClipSize = 7;
+						Common.noOfBulletsLeft = changeWeapons.shotgunClip;
+					Common.currentWeaponClipSize = changeWeapons.shotgunClip;
 					
 					StartCoroutine(Arms.armsFire());
 					StartCoroutine(shotgun.shotgunFire());
@@ -205,12 +205,12 @@ public GameObject holdSound;
 				// fires, then firing is locked for 1.25 s.
 				if(Common.noOfBulletsLeft == 0){
 					performClick = false;
-					 Common.noOfBulletsLeft = 12;
+					 Common.noOfBulletsLeft = changeWeapons.berettaClip;
 					 StartCoroutine(Beretta.berettaReload());
 				StartCoroutine(Arms.armsReload());
 				StartCoroutine(waitForBerettaReload());
 				}
-				Common.currentWeaponClipSize = 12;
+				Common.currentWeaponClipSize = changeWeapons.berettaClip;
 				NextFire = Time.time + 0.4f;
 					
 					StartCoroutine(Arms.armsFire());
@@ -244,14 +244,14 @@ public GameObject holdSound;
 		public IEnumerator waitForM4a1Reload(){
 		
 		yield return new WaitForSeconds(1.37f);
-		Common.noOfBulletsLeft = 40;
+		Common.noOfBulletsLeft = changeWeapons.m4a1Clip;
 		performClick = true;
 		}
 	
 		public IEnumerator waitForak47Reload(){
 		
 		yield return new WaitForSeconds(1.6f);
-		Common.noOfBulletsLeft = 30;
+		Common.noOfBulletsLeft = changeWeapons.ak47Clip;
 		performClick = true;
 		}
 		/// <summary>

@@ -58,8 +58,8 @@ public class changeWeapons : MonoBehaviour {
 				weapon02.SetActiveRecursively(true);
 				// Both the bullet count and the clip size are refilled on every switch, so
 				// switching weapons reloads the clip.
-				Common.noOfBulletsLeft = 30;
-				Common.currentWeaponClipSize = 30;
+				Common.noOfBulletsLeft = ak47Clip;
+				Common.currentWeaponClipSize = ak47Clip;
 				Common.WEAPON = "ak47";
 				currentWeapon=2;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-ak47");
@@ -72,8 +72,8 @@ public class changeWeapons : MonoBehaviour {
 				killAll();
 				weapon03.SetActiveRecursively(true);
 				Common.WEAPON = "m4a1";
-				Common.noOfBulletsLeft = 40;
-				Common.currentWeaponClipSize = 40;
+				Common.noOfBulletsLeft = m4a1Clip;
+				Common.currentWeaponClipSize = m4a1Clip;
 				currentWeapon = 3;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-M4");
 				break;
@@ -85,8 +85,8 @@ public class changeWeapons : MonoBehaviour {
 				killAll();
 				weapon04.SetActiveRecursively(true);
 				Common.WEAPON = "shotgun";
-				Common.noOfBulletsLeft = 7;
-				Common.currentWeaponClipSize = 7;
+				Common.noOfBulletsLeft = shotgunClip;
+				Common.currentWeaponClipSize = shotgunClip;
 				currentWeapon = 4;
 				weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-shotgun");
 				break;
@@ -108,8 +108,8 @@ public class changeWeapons : MonoBehaviour {
 		case 5:
 			killAll();
 			weapon01.SetActiveRecursively(true);								
-			Common.noOfBulletsLeft = 12;
-			Common.currentWeaponClipSize = 12;
+			Common.noOfBulletsLeft = berettaClip;
+			Common.currentWeaponClipSize = berettaClip;
 			Common.WEAPON = "beretta";
 			currentWeapon = 1;
 			weapon_next_style.normal.background = (Texture2D)Resources.Load("weapon-selection-beretta");
