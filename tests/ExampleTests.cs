@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level 2: the example for the components that levels 0 and 1 don't use (JOBS.md 24-28).</summary>
+/// <summary>Level 2: the example for the components that levels 0 and 1 don't use.</summary>
 public class ExampleTests : HostTest
 {
 	const string NewGame = "tap 670 198";

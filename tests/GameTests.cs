@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level 1: zombies, fences, shooting, weapons and waves (JOBS.md 9-19).</summary>
+/// <summary>Level 1: zombies, fences, shooting, weapons and waves.</summary>
 public partial class GameTests : HostTest
 {
 	protected const string Fire = "tap 1190 618", NextWeapon = "tap 1190 161";

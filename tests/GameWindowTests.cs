@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Level 1: pause, upgrades and game over windows, grenade, reload flags, ambience and
-/// crosshair (JOBS.md 14, 15 and 20-23).</summary>
+/// crosshair.</summary>
 public partial class GameTests
 {
 	const string Pause = "tap 1203 389", Resume = "tap 640 288", Upgrades = "tap 640 374", Menu = "tap 640 460", Restart = "tap 640 547";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level 0: the menu and the ad components (JOBS.md 1-8).</summary>
+/// <summary>Level 0: the menu and the ad components.</summary>
 public class MenuTests : HostTest
 {
 	static int Count (string text, string part) { return text.Split('\n').Count(l => l.Contains(part)); }
